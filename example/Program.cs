@@ -1,0 +1,4 @@
+using UnityEngine;
+
+Host.AddScene("Level1", () => { });
+Host.Load("Level1");
