@@ -169,8 +169,8 @@ public class CharacterController2D : MonoBehaviour
 			else if (storeDirection == false) {
 				move = -dashSpeed;
 			}
-			// Freezing Y keeps the dash level; every dash exit path restores FreezePositionX
-			// instead, not just FreezeRotation.
+			// Freezing Y keeps the dash level; every dash exit path frees it again, keeping only
+			// FreezeRotation.
 			m_Rigidbody2D.constraints = RigidbodyConstraints2D.FreezePositionY | RigidbodyConstraints2D.FreezeRotation;
 		}
 		
@@ -226,8 +226,9 @@ public class CharacterController2D : MonoBehaviour
 				{
 					// Crouching cancels aimed fire and dive input for this step.
 					direction = 0;
-					// Reduce speed
-					move *= m_CrouchSpeed;
+					// Reduce speed; a slide keeps its own speed
+					if (sliding == false)
+						move *= m_CrouchSpeed;
 					// Disable one of the colliders when crouching
 					diveKick = 0;
 					if (m_CrouchDisableCollider != null)
@@ -248,7 +249,7 @@ public class CharacterController2D : MonoBehaviour
 					crouch = false;
 					if(dashing == true) {
 						dashing = false;
-						m_Rigidbody2D.constraints = RigidbodyConstraints2D.FreezePositionX | RigidbodyConstraints2D.FreezeRotation;
+						m_Rigidbody2D.constraints = RigidbodyConstraints2D.FreezeRotation;
 					}
 					// Add a vertical force to the player.
 					m_Grounded = false;
@@ -269,7 +270,7 @@ public class CharacterController2D : MonoBehaviour
 						m_Rigidbody2D.gravityScale = -gravityScale;
 					}
 					m_diveHitBox.enabled = false;
-					m_Rigidbody2D.constraints = RigidbodyConstraints2D.FreezePositionX | RigidbodyConstraints2D.FreezeRotation;
+					m_Rigidbody2D.constraints = RigidbodyConstraints2D.FreezeRotation;
 					diving = false;
 				}
 			}
@@ -478,7 +479,7 @@ public class CharacterController2D : MonoBehaviour
 	IEnumerator cooldown() {
 		yield return new WaitForSeconds(slideCooldownTime);
 		sliding = false;
-		m_Rigidbody2D.constraints = RigidbodyConstraints2D.FreezePositionX | RigidbodyConstraints2D.FreezeRotation;
+		m_Rigidbody2D.constraints = RigidbodyConstraints2D.FreezeRotation;
 		StartCoroutine(slideCooldown());
 	}
 	IEnumerator slideCooldown() {
@@ -490,7 +491,7 @@ public class CharacterController2D : MonoBehaviour
 		yield return new WaitForSeconds(dashTime);
 		dashing = false;
 		m_dashHitBox.enabled = false;
-		m_Rigidbody2D.constraints = RigidbodyConstraints2D.FreezePositionX | RigidbodyConstraints2D.FreezeRotation;
+		m_Rigidbody2D.constraints = RigidbodyConstraints2D.FreezeRotation;
 		// The post-dash cooldown applies only when the dash ends on the ground; ending in the air
 		// clears dashCD at once.
 		if (m_Grounded == true) {
@@ -555,7 +556,7 @@ public class CharacterController2D : MonoBehaviour
 				else {
 					m_Rigidbody2D.gravityScale = -gravityScale;
 				}
-				m_Rigidbody2D.constraints = RigidbodyConstraints2D.FreezePositionX | RigidbodyConstraints2D.FreezeRotation;
+				m_Rigidbody2D.constraints = RigidbodyConstraints2D.FreezeRotation;
 				
 				m_diveHitBox.enabled = false;
 				diving = false;

@@ -19,18 +19,58 @@ public abstract class Scene : IDisposable
 
 	public void Dispose() => Host.Reset();
 
+	protected GameManager gm;
+	protected CharacterController2D player;
+	protected Rigidbody2D body;
+
 	/// <summary>
 	/// Registers the scene (with GM and Audio first, as each level holds them) and loads it.
 	/// </summary>
-	protected static void Play(Action build)
+	protected void Play(Action build, Vector2 spawn = default)
 	{
 		Host.AddScene("Test", () =>
 		{
-			Level.GM(Vector2.zero);
+			gm = Level.GM(spawn);
 			Level.Audio();
 			build();
 		});
 		Host.Load("Test");
+	}
+
+	/// <summary>
+	/// A scene with the player standing at (x, y) on ground whose top is at y = 0, and a camera.
+	/// </summary>
+	protected void Rig(Action build = null, float x = 0, float y = 1)
+	{
+		Play(() =>
+		{
+			Level.Camera(1);
+			player = Level.Rig(new Vector2(x, y));
+			Level.Ground("Ground", new Vector2(0, -1), 60, 2);
+			build?.Invoke();
+		}, new Vector2(x, y));
+		body = player.GetComponent<Rigidbody2D>();
+		Host.Step();
+	}
+
+	protected static void Tap(string button)
+	{
+		Host.Press(button);
+		Host.Step();
+		Host.Release(button);
+		Host.Step();
+	}
+
+	/// <summary>
+	/// An enemy: EnemyHealth on a trigger box, a child of the object it deactivates.
+	/// </summary>
+	protected static GameObject Enemy(Vector2 at)
+	{
+		GameObject enemy = Level.Make("Enemy", at);
+		GameObject health = Level.Make("Health", at, enemy.transform);
+		Level.Box(health, 1, 1, true);
+		health.AddComponent<EnemyHealth>();
+		return enemy;
 	}
 
 	protected static int Count(string line) => Host.Lines.Count(l => l == line);
