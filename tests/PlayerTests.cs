@@ -142,4 +142,135 @@ public class PlayerTests : Scene
 		Assert.False(enemy.activeSelf);
 		Assert.True(Count("sound: impact") > 0 && !hitBox.enabled);
 	}
+
+	[Fact]
+	public void P7_ShurikensFlyForwardUpAndDownHitEnemiesAndExpire()
+	{
+		GameObject enemy = null;
+		Rig(() => enemy = Enemy(new Vector2(5, 1)));
+		Tap("Fire1");
+		Rigidbody2D star = GameObject.Find("Shuriken(Clone)").GetComponent<Rigidbody2D>();
+		Assert.Equal(new Vector2(20, 0), star.velocity);
+		Host.Run(0.4f);
+		Assert.False(enemy.activeSelf);
+		Assert.True(star == null);
+		Host.Axis("Vertical", 1);
+		Tap("Fire1");
+		star = GameObject.Find("Shuriken(Clone)").GetComponent<Rigidbody2D>();
+		Assert.Equal(new Vector2(0, 20), star.velocity);
+		Host.Run(3);
+		Assert.True(star == null);
+		Host.Axis("Vertical", -1);
+		Host.Press("Jump");
+		Host.Run(0.4f);
+		Tap("Fire1");
+		Assert.NotNull(GameObject.Find("TripleShuriken(Clone)"));
+		Assert.True(body.velocity.y > 1);
+		Assert.Equal(3, Count("sound: shuriken"));
+	}
+
+	[Fact]
+	public void ShurikenRulesOwnHitBoxesGroundedDownShotBufferLimitAndCooldown()
+	{
+		Rig();
+		Tap("Fire2");
+		Tap("Fire1");
+		Host.Run(0.3f);
+		Assert.NotNull(GameObject.Find("Shuriken(Clone)"));
+		Host.Axis("Vertical", -1);
+		Tap("Fire1");
+		Assert.Null(GameObject.Find("TripleShuriken(Clone)"));
+		Assert.Equal(0, body.velocity.y);
+		Host.Axis("Vertical", 0);
+		Tap("Fire1");
+		Assert.Equal(2, Count("sound: shuriken"));
+		Host.Run(0.3f);
+		Assert.Equal(3, Count("sound: shuriken"));
+		Host.Run(0.3f);
+		Tap("Fire1");
+		Assert.Equal(3, Count("sound: shuriken"));
+		Host.Run(0.3f);
+		Tap("Fire1");
+		Assert.Equal(4, Count("sound: shuriken"));
+	}
+
+	[Fact]
+	public void P8_SlashHitsOnceWithOneSoundAndTurnsOff()
+	{
+		GameObject enemy = null;
+		Rig(() => enemy = Enemy(new Vector2(1.5f, 1)));
+		Tap("Fire2");
+		Assert.True(player.slash.enabled && Anim.GetBool("slashing"));
+		Assert.False(enemy.activeSelf);
+		Tap("Fire2");
+		Assert.Equal(1, Count("sound: slash"));
+		Host.Run(1);
+		Assert.False(player.slash.enabled || Anim.GetBool("slashing"));
+	}
+
+	[Fact]
+	public void P9_AbilityFlagsOffStopTheirActions()
+	{
+		Rig(() => gm.jumpEnabled = gm.crouchEnabled = gm.dashEnabled = gm.slideEnabled = gm.shurikenEnabled = gm.diveEnabled = gm.slashEnabled = false, 0, 4);
+		Tap("Dive");
+		Assert.False(GameObject.Find("diveHitBox").GetComponent<BoxCollider2D>().enabled);
+		Host.Run(1);
+		foreach (string button in new[] { "Jump", "Dash", "Fire1", "Fire2" })
+			Tap(button);
+		Host.Press("Crouch");
+		Host.Axis("Horizontal", 1);
+		Tap("Slide");
+		Host.Run(0.3f);
+		Assert.Equal(8, body.velocity.x, 1);
+		Assert.False(player.slash.enabled);
+		Assert.Empty(Host.Lines.FindAll(l => l.StartsWith("sound") && l != "sound: respawn"));
+	}
+
+	[Fact]
+	public void DashEndingInTheAirIsReadyAgainOnLandingWithoutTheGroundCooldown()
+	{
+		Rig(null, 0, 8);
+		Tap("Dash");
+		Host.Run(0.4f);
+		Tap("Dash");
+		Assert.Equal(1, Count("sound: dash"));
+		Host.Run(1.5f);
+		Assert.Equal(1, At.y, 2);
+		Tap("Dash");
+		Assert.Equal(2, Count("sound: dash"));
+	}
+
+	[Fact]
+	public void C1_CameraStartsAtTheRespawnPositionAndFollowsWithinBounds()
+	{
+		CameraMove cam = null;
+		Play(() =>
+		{
+			gm.respawnCameraPosition = new Vector2(3, 2);
+			gm.maxPosition = new Vector2(6, 0.5f);
+			cam = Level.Camera(1);
+			Level.Rig(new Vector2(0, 1));
+			Level.Ground("Ground", new Vector2(0, -1), 60, 2);
+		}, new Vector2(0, 1));
+		Assert.Equal(new Vector3(3, 2, -10), cam.transform.position);
+		Host.Step();
+		Assert.Equal(new Vector3(0, 0.5f, -10), cam.transform.position);
+		Host.Axis("Horizontal", 1);
+		Host.Run(0.5f);
+		Assert.InRange(GameObject.Find("Player").transform.position.x - cam.transform.position.x, 0, 0.2f);
+		Host.Run(1);
+		Assert.Equal(new Vector3(6, 0.5f, -10), cam.transform.position);
+	}
+
+	[Fact]
+	public void F1_SpawnPointPutsThePlayerAtTheLastCheckpoint()
+	{
+		Play(() =>
+		{
+			player = Level.Rig(new Vector2(-3, 1));
+			Level.Ground("Ground", new Vector2(0, -1), 60, 2);
+		}, new Vector2(2, 1));
+		Host.Step();
+		Assert.Equal(new Vector3(2, 1), player.transform.position);
+	}
 }
