@@ -127,6 +127,8 @@ public static class Level
 	{
 		GameObject walker = Make("Walker", at);
 		walker.AddComponent<SpriteRenderer>();
+		walker.AddComponent<Rigidbody2D>().constraints = RigidbodyConstraints2D.FreezeRotation;
+		Box(walker, 0.9f, 1);
 		goombaMove move = walker.AddComponent<goombaMove>();
 		move.speed = speed;
 		move.enableFallOff = false;

@@ -73,6 +73,44 @@ public abstract class Scene : IDisposable
 		return enemy;
 	}
 
+	protected int Health => player.GetComponent<PlayerHealth>().health;
+
+	/// <summary>
+	/// A projectile: a trigger box on a body without gravity.
+	/// </summary>
+	protected static Projectile Arrow(GameObject go, float speed, int damage)
+	{
+		go.tag = "Projectile";
+		go.AddComponent<Rigidbody2D>().gravityScale = 0;
+		Level.Box(go, 0.3f, 0.3f, true);
+		Projectile arrow = go.AddComponent<Projectile>();
+		arrow.speed = speed;
+		arrow.damage = damage;
+		return arrow;
+	}
+
+	protected static GameObject ArrowPrefab() => Host.Prefab("Arrow", go => Arrow(go, 5, 10));
+
+	protected static FieldOfView Eye(GameObject go, FieldOfView.viewDirection view)
+	{
+		FieldOfView eye = go.AddComponent<FieldOfView>();
+		eye.view = view;
+		eye.viewDistance = 6;
+		return eye;
+	}
+
+	/// <summary>
+	/// How many live clones of that name the scene holds.
+	/// </summary>
+	protected static int Clones(string name)
+	{
+		System.Collections.Generic.List<GameObject> found = new System.Collections.Generic.List<GameObject>();
+		for (GameObject go; (go = GameObject.Find(name + "(Clone)")) != null; go.name = "")
+			found.Add(go);
+		found.ForEach(go => go.name = name + "(Clone)");
+		return found.Count;
+	}
+
 	protected static int Count(string line) => Host.Lines.Count(l => l == line);
 
 	protected static GameObject Tiles(string name)

@@ -1,0 +1,164 @@
+using UnityEngine;
+using Xunit;
+
+public class HazardTests : Scene
+{
+	[Fact]
+	public void H1_FieldOfViewSeesThePlayerUnlessAWallIsBetween()
+	{
+		FieldOfView open = null, walled = null;
+		Rig(() =>
+		{
+			open = Eye(Level.Make("Open", new Vector2(5, 1)), FieldOfView.viewDirection.left);
+			walled = Eye(Level.Make("Walled", new Vector2(-5, 1)), FieldOfView.viewDirection.right);
+			Level.Ground("Wall", new Vector2(-2.5f, 2), 0.5f, 4);
+		});
+		Assert.True(open.contact);
+		Assert.False(walled.contact);
+		Host.Axis("Horizontal", -1);
+		Host.Run(1);
+		Assert.False(open.contact);
+	}
+
+	[Fact]
+	public void H2_RepeatingTrapFiresOutwardTurnedAndWaitsForItsFireRate()
+	{
+		Rig(() =>
+		{
+			GameObject go = Level.Make("Trap", new Vector2(5, 1.5f));
+			EnemyFire trap = go.AddComponent<EnemyFire>();
+			trap.check = Eye(go, FieldOfView.viewDirection.left);
+			trap.view = EnemyFire.viewDirection.left;
+			trap.projectile = ArrowPrefab();
+		});
+		Host.Step();
+		Transform arrow = GameObject.Find("Arrow(Clone)").transform;
+		Assert.Equal(new Vector3(3, 1.5f), arrow.position);
+		Assert.Equal(new Vector3(-1, 0), arrow.up);
+		Host.Run(0.9f);
+		Assert.Equal(1, Count("sound: Bowtrigger"));
+		Assert.Equal(90, Health);
+		Assert.True(arrow == null);
+		Host.Run(0.2f);
+		Assert.Equal(2, Count("sound: Bowtrigger"));
+	}
+
+	[Fact]
+	public void H3_OneShotTrapFiresOnceAndShowsItsNewSprite()
+	{
+		ProjectileSpawn trap = null;
+		Sprite used = new Sprite { name = "used" };
+		Rig(() =>
+		{
+			GameObject go = Level.Make("Trap", new Vector2(5, 1.5f));
+			go.transform.rotation = Quaternion.Euler(0, 0, 90);
+			go.AddComponent<SpriteRenderer>();
+			trap = go.AddComponent<ProjectileSpawn>();
+			trap.check = Eye(go, FieldOfView.viewDirection.up);
+			trap.projectile = ArrowPrefab();
+			trap.newSprite = used;
+		});
+		Host.Run(3);
+		Assert.Equal(1, Count("sound: Bowtrigger"));
+		Assert.Equal(used, trap.spriteRenderer.sprite);
+		Assert.Equal(90, Health);
+	}
+
+	[Fact]
+	public void H4_ProjectileFliesTurnsTowardThePlayerHitsAndPassesOtherProjectiles()
+	{
+		Projectile homing = null, first = null, second = null;
+		Rig(() =>
+		{
+			GameObject go = Level.Make("Homing", new Vector2(4, 4));
+			go.transform.rotation = Quaternion.Euler(0, 0, 90);
+			homing = Arrow(go, 4, 10);
+			homing.targeting = true;
+			homing.rotateSpeed = 200;
+			homing.spawnTime = 5;
+			first = Arrow(Level.Make("First", new Vector2(-4, 4)), 2, 10);
+			second = Arrow(Level.Make("Second", new Vector2(-4, 4.2f)), 2, 10);
+		});
+		Assert.Equal(new Vector2(0, 2), first.GetComponent<Rigidbody2D>().velocity);
+		Host.Run(0.5f);
+		Assert.True(homing.transform.up.y < -0.3f);
+		Assert.True(first && second);
+		Host.Run(0.6f);
+		Assert.True(first == null && second == null);
+		Host.Run(1);
+		Assert.True(homing == null);
+		Assert.Equal(90, Health);
+	}
+
+	[Fact]
+	public void H5_FireRaysDamageEveryFrameMoveTheMaskAndExpire()
+	{
+		Fire fire = null;
+		Rig(() =>
+		{
+			GameObject go = Level.Make("Fire", new Vector2(0.3f, 1));
+			fire = go.AddComponent<Fire>();
+			fire.damage = 1;
+			fire.destroy = true;
+			fire.active = 1;
+			fire.mask = Level.Make("Mask", new Vector2(0.3f, 2), go.transform).AddComponent<SpriteMask>();
+		});
+		int before = Health;
+		Host.Run(0.2f);
+		Assert.Equal(before - 20, Health);
+		Assert.True(fire.mask.enabled);
+		Assert.Equal(new Vector3(0.3f, 1.01f), fire.mask.transform.position);
+		Host.Run(1);
+		Assert.True(fire == null);
+		before = Health;
+		Host.Run(0.2f);
+		Assert.Equal(before, Health);
+	}
+
+	FireSpawn Spawner(bool infinite)
+	{
+		FireSpawn spawner = null;
+		Play(() =>
+		{
+			GameObject go = Level.Make("FireSpawn", new Vector2(3, 0));
+			go.AddComponent<SpriteRenderer>();
+			spawner = go.AddComponent<FireSpawn>();
+			spawner.onSprite = new Sprite { name = "on" };
+			spawner.offSprite = new Sprite { name = "off" };
+			spawner.infiniteFire = infinite;
+			spawner.fire = Host.Prefab("Fire", f =>
+			{
+				spawner.fireTimer = f.AddComponent<Fire>();
+				spawner.fireTimer.destroy = !infinite;
+				spawner.fireTimer.mask = Level.Make("Mask", Vector2.zero, f.transform).AddComponent<SpriteMask>();
+			});
+		});
+		return spawner;
+	}
+
+	[Fact]
+	public void H6_FireSpawnerWarnsThenSpawnsInFrontAndRepeats()
+	{
+		FireSpawn spawner = Spawner(false);
+		Host.Run(4.9f);
+		Assert.Equal("off", spawner.spriteRenderer.sprite.name);
+		Host.Run(0.2f);
+		Assert.Equal("on", spawner.spriteRenderer.sprite.name);
+		Assert.Equal(0, Clones("Fire"));
+		Host.Run(1);
+		Assert.Equal(new Vector3(3, 1.5f), GameObject.Find("Fire(Clone)").transform.position);
+		Host.Run(1);
+		Assert.Equal("off", spawner.spriteRenderer.sprite.name);
+		Assert.Equal(0, Clones("Fire"));
+		Host.Run(2);
+		Assert.NotEqual(0, Clones("Fire"));
+	}
+
+	[Fact]
+	public void InfiniteFireSpawnsOnce()
+	{
+		Spawner(true);
+		Host.Run(20);
+		Assert.Equal(1, Clones("Fire"));
+	}
+}
