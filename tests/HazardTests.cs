@@ -161,4 +161,113 @@ public class HazardTests : Scene
 		Host.Run(20);
 		Assert.Equal(1, Clones("Fire"));
 	}
+
+	fireWheel Wheel(Vector2 pivot, bool goThrough)
+	{
+		fireWheel wheel = null;
+		Rig(() =>
+		{
+			GameObject go = Level.Make("Wheel", pivot + new Vector2(0, 1.5f));
+			wheel = go.AddComponent<fireWheel>();
+			Host.Set(wheel, "hitbox", Level.Box(go, 0.5f, 3, true));
+			wheel.Pivot = Level.Make("Pivot", pivot);
+			wheel.mask = Level.Make("Mask", pivot, go.transform).AddComponent<SpriteMask>();
+			wheel.speed = 3;
+			wheel.damage = 10;
+			wheel.goThrough = wheel.reverseRotate = goThrough;
+		});
+		return wheel;
+	}
+
+	[Fact]
+	public void H7_FireWheelTurnsAroundItsPivotAndItsRayOrHitBoxDamages()
+	{
+		fireWheel wheel = Wheel(new Vector2(3, 1), false);
+		Host.Run(0.2f);
+		Assert.True(wheel.transform.up.x < -0.3f && Health == 100);
+		Host.Run(0.5f);
+		Assert.True(Health < 100);
+		wheel = Wheel(new Vector2(-2, 1), true);
+		Host.Run(0.2f);
+		Assert.True(wheel.transform.up.x > 0.3f && Health == 100);
+		Host.Run(0.5f);
+		Assert.True(Health < 100 && !wheel.mask.enabled);
+	}
+
+	[Fact]
+	public void H8_DroppingHazardFallsOnThePlayerAndIsReplaced()
+	{
+		objectSpawner spawner = null;
+		Rig(() =>
+		{
+			GameObject go = Level.Make("Spawner", new Vector2(0.5f, 6));
+			go.AddComponent<SpriteRenderer>();
+			spawner = go.AddComponent<objectSpawner>();
+			spawner.spawner = go.transform;
+			spawner.objectCreated = Host.Prefab("Spike", spike =>
+			{
+				spike.AddComponent<Rigidbody2D>().gravityScale = 0;
+				GameObject zone = Level.Make("HitZone", Vector2.zero, spike.transform);
+				Level.Box(zone, 0.8f, 0.8f, true);
+				DroppingHazardController hazard = zone.AddComponent<DroppingHazardController>();
+				hazard.position = spike.transform;
+				hazard.damage = 10;
+			});
+		});
+		Assert.False(spawner.GetComponent<SpriteRenderer>().enabled);
+		Rigidbody2D spike = GameObject.Find("Spike(Clone)").GetComponent<Rigidbody2D>();
+		Host.Run(1);
+		Assert.Equal(5, spike.gravityScale);
+		Assert.True(Health < 100);
+		Host.Run(2.1f);
+		Assert.True(spike == null);
+		Assert.Equal(0, Clones("Spike"));
+		Host.Run(1);
+		Assert.Equal(1, Clones("Spike"));
+	}
+
+	[Fact]
+	public void E1_EnemyHealthDeactivatesItsParentAndResetsOnEnable()
+	{
+		EnemyHealth health = null;
+		Rig(() =>
+		{
+			health = Enemy(new Vector2(4, 1)).transform.GetChild(0).GetComponent<EnemyHealth>();
+			health.health = 5;
+		});
+		Assert.Equal(1, health.health);
+		Tap("Fire1");
+		Host.Run(0.3f);
+		GameObject enemy = health.transform.parent.gameObject;
+		Assert.False(enemy.activeSelf);
+		enemy.SetActive(true);
+		Assert.Equal(1, health.health);
+	}
+
+	[Fact]
+	public void E2_WalkerWaitsToBeSeenWalksRightTurnsAtEdgesAndFallsAway()
+	{
+		goombaMove walker = null, faller = null;
+		Play(() =>
+		{
+			Level.Camera(1);
+			Level.Rig(new Vector2(0, 1));
+			Level.Ground("Ground", new Vector2(4, -1), 28, 2);
+			Level.Ground("Ledge", new Vector2(14, 3), 4, 1);
+			walker = Level.Walker(new Vector2(14, 4), 2);
+			faller = Level.Walker(new Vector2(17, 0.5f), 2);
+			faller.enableFallOff = true;
+		}, new Vector2(0, 1));
+		Host.Run(0.5f);
+		Assert.Equal(14, walker.transform.position.x, 3);
+		Host.Axis("Horizontal", 1);
+		Host.Run(1.2f);
+		Host.Axis("Horizontal", 0);
+		Assert.True(walker.transform.position.x > 14.5f && walker.transform.right.x > 0);
+		Host.Run(1);
+		Assert.True(walker.transform.position.x < 15.5f && walker.transform.right.x < 0);
+		Host.Run(3);
+		Assert.InRange(walker.transform.position.x, 12.5f, 15.5f);
+		Assert.True(faller == null);
+	}
 }

@@ -11,11 +11,7 @@ using Xunit;
 /// </summary>
 public abstract class Scene : IDisposable
 {
-	protected Scene()
-	{
-		Host.Reset();
-		Host.Echo = false;
-	}
+	protected Scene() => Host.Echo = false;
 
 	public void Dispose() => Host.Reset();
 
@@ -28,6 +24,7 @@ public abstract class Scene : IDisposable
 	/// </summary>
 	protected void Play(Action build, Vector2 spawn = default)
 	{
+		Host.Reset();
 		Host.AddScene("Test", () =>
 		{
 			gm = Level.GM(spawn);
