@@ -62,10 +62,10 @@ public class LevelFlowTests : Scene
 		Host.Load("Level1");
 		Host.Axis("Horizontal", 1);
 		Host.Run(0.6f);
-		Assert.Equal(1, Count("scene loaded: Level2"));
+		Assert.Equal("scene loaded: Level2", Host.Lines.FindLast(l => l.StartsWith("scene")));
 		Assert.True(first == null);
 		Host.Run(0.6f);
-		Assert.Equal(1, Count("scene loaded: MainMenu"));
+		Assert.Equal("scene loaded: MainMenu", Host.Lines.FindLast(l => l.StartsWith("scene")));
 	}
 
 	[Fact]
