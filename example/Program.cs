@@ -34,7 +34,7 @@ List<(float at, Action act)> script = new List<(float, Action)>
 };
 
 bool walkerAlive = true, platformThere = true, launched = false;
-for (int frame = 1; frame <= 600 && Host.Lines.FindLastIndex(l => l == "scene loaded: MainMenu") < 0; frame++)
+for (int frame = 1; frame <= 600 && !Host.Lines.Contains("scene loaded: MainMenu"); frame++)
 {
 	float t = frame * Time.deltaTime;
 	foreach ((float at, Action act) in script)
