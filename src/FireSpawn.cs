@@ -28,12 +28,11 @@ public class FireSpawn : MonoBehaviour
         sounds = GameObject.FindGameObjectWithTag("Audio").GetComponent<soundManager>();
         spriteRenderer = gameObject.GetComponent<SpriteRenderer>();
         spriteRenderer.sprite = offSprite;
-        StartCoroutine(Delay());
     }
 
     /// <summary>
-    /// OnEnable also runs before Start on first activation, so two Delay chains start and the cycle
-    /// runs twice in parallel.
+    /// Starts the one Delay chain: OnEnable runs before Start on first activation and again on each
+    /// later activation, after deactivation has stopped the chain.
     /// </summary>
     void OnEnable()
     {

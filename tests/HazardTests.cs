@@ -146,6 +146,7 @@ public class HazardTests : Scene
 		Assert.Equal("on", spawner.spriteRenderer.sprite.name);
 		Assert.Equal(0, Clones("Fire"));
 		Host.Run(1);
+		Assert.Equal(1, Clones("Fire"));
 		Assert.Equal(new Vector3(3, 1.5f), GameObject.Find("Fire(Clone)").transform.position);
 		Host.Run(1);
 		Assert.Equal("off", spawner.spriteRenderer.sprite.name);
