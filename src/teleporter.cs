@@ -11,8 +11,8 @@ public class teleporter : MonoBehaviour
     {
         v = Input.GetAxisRaw("Vertical");
 
-        // Holding down moves the player every frame while inside, using the last collider that
-        // stayed in the trigger.
+        // Holding down moves the player every frame while inside, with its child checks and hit
+        // boxes.
         if(teleporterEntered && v < 0 && player != null)
         {
             player.transform.position = teleportTarget.transform.position;
@@ -20,12 +20,16 @@ public class teleporter : MonoBehaviour
     }
 
     /// <summary>
-    /// Any collider, not only the player, sets the flag and becomes the object that is moved.
+    /// Only the player's own colliders (on the object tagged Player) set the flag and the object
+    /// that is moved; any exit clears the flag until the next stay.
     /// </summary>
     void OnTriggerStay2D(Collider2D col)
     {
-        teleporterEntered = true;
-        player = col;
+        if (col.tag == "Player")
+        {
+            teleporterEntered = true;
+            player = col;
+        }
     }
 
     void OnTriggerExit2D(Collider2D col)

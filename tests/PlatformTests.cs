@@ -133,8 +133,8 @@ public class PlatformTests : Scene
 		Rig(() =>
 		{
 			GameObject go = Level.Make("Teleporter", new Vector2(2, 1));
-			Level.Box(go, 1, 1.8f, true);
-			go.AddComponent<teleporter>().teleportTarget = Level.Make("Target", new Vector2(10, 5)).transform;
+			Level.Box(go, 1.2f, 2, true);
+			go.AddComponent<teleporter>().teleportTarget = Level.Make("Target", new Vector2(10, 1)).transform;
 		});
 		Host.Axis("Horizontal", 1);
 		Host.Run(0.3f);
@@ -143,6 +143,11 @@ public class PlatformTests : Scene
 		Assert.InRange(player.transform.position.x, 1.5f, 2.5f);
 		Host.Axis("Vertical", -1);
 		Host.Step();
-		Assert.Equal(new Vector3(10, 5), player.transform.position);
+		Assert.Equal(new Vector3(10, 1), player.transform.position);
+		Assert.True(GameObject.Find("GroundCheck").transform.position.x == 10 && GameObject.Find("CeilingCheck").transform.position.x == 10);
+		Host.Axis("Vertical", 0);
+		Tap("Jump");
+		Host.Run(0.2f);
+		Assert.True(player.transform.position.y > 1.5f);
 	}
 }
