@@ -99,8 +99,8 @@ public static class Level
 		Make("down", at + new Vector2(0, -1.4f), player.transform);
 		Make("dashShadow", at, player.transform).AddComponent<ParticleSystem>();
 		cc.dust = Make("dust", at + new Vector2(0, -1), player.transform).AddComponent<ParticleSystem>();
-		BoxCollider2D ceilingCheck = Box(Make("CeilingCheck", at + new Vector2(0, 1), player.transform, "Untagged", PlayerHitboxes), 0.7f, 0.1f, true);
-		BoxCollider2D groundCheck = Box(Make("GroundCheck", at + new Vector2(0, -1), player.transform, "Untagged", PlayerHitboxes), 0.7f, 0.1f, true);
+		BoxCollider2D ceilingCheck = Box(Make("CeilingCheck", at + new Vector2(0, 0.9f), player.transform, "Untagged", PlayerHitboxes), 0.7f, 0.1f, true);
+		BoxCollider2D groundCheck = Box(Make("GroundCheck", at + new Vector2(0, -0.9f), player.transform, "Untagged", PlayerHitboxes), 0.7f, 0.1f, true);
 		BoxCollider2D dive = Box(Make("diveHitBox", at, player.transform, "Dive", PlayerHitboxes), 0.8f, 0.6f, true);
 		BoxCollider2D dash = Box(Make("dashHitBox", at, player.transform, "Dash", PlayerHitboxes), 1.2f, 1.8f, true);
 		cc.slash = Box<CapsuleCollider2D>(Make("slash", at + new Vector2(1, 0), player.transform, "Slash", PlayerHitboxes), 1, 1.6f, true);

@@ -78,6 +78,9 @@ public class HazardTests : Scene
 			homing.spawnTime = 5;
 			first = Arrow(Level.Make("First", new Vector2(-4, 4)), 2, 10);
 			second = Arrow(Level.Make("Second", new Vector2(-4, 4.2f)), 2, 10);
+			GameObject falling = Level.Make("Falling", new Vector2(0.2f, 3));
+			falling.transform.rotation = Quaternion.Euler(0, 0, 180);
+			Arrow(falling, 2, 10);
 		});
 		Assert.Equal(new Vector2(0, 2), first.GetComponent<Rigidbody2D>().velocity);
 		Host.Run(0.5f);
@@ -87,7 +90,7 @@ public class HazardTests : Scene
 		Assert.True(first == null && second == null);
 		Host.Run(1);
 		Assert.True(homing == null);
-		Assert.Equal(90, Health);
+		Assert.Equal(80, Health);
 	}
 
 	[Fact]
@@ -195,13 +198,15 @@ public class HazardTests : Scene
 		Assert.True(Health < 100 && !wheel.mask.enabled);
 	}
 
-	[Fact]
-	public void H8_DroppingHazardFallsOnThePlayerAndIsReplaced()
+	/// <summary>
+	/// A dropping hazard spawner whose ray starts at (0, height - 4), above the player at x 0.
+	/// </summary>
+	objectSpawner Dropper(float height)
 	{
 		objectSpawner spawner = null;
 		Rig(() =>
 		{
-			GameObject go = Level.Make("Spawner", new Vector2(0.5f, 6));
+			GameObject go = Level.Make("Spawner", new Vector2(0.5f, height));
 			go.AddComponent<SpriteRenderer>();
 			spawner = go.AddComponent<objectSpawner>();
 			spawner.spawner = go.transform;
@@ -215,6 +220,13 @@ public class HazardTests : Scene
 				hazard.damage = 10;
 			});
 		});
+		return spawner;
+	}
+
+	[Fact]
+	public void H8_DroppingHazardFallsOnThePlayerAndIsReplaced()
+	{
+		objectSpawner spawner = Dropper(6);
 		Assert.False(spawner.GetComponent<SpriteRenderer>().enabled);
 		Rigidbody2D spike = GameObject.Find("Spike(Clone)").GetComponent<Rigidbody2D>();
 		Host.Run(1);
@@ -225,6 +237,9 @@ public class HazardTests : Scene
 		Assert.Equal(0, Clones("Spike"));
 		Host.Run(1);
 		Assert.Equal(1, Clones("Spike"));
+		Dropper(7);
+		Host.Run(1);
+		Assert.True(Health < 100);
 	}
 
 	[Fact]

@@ -126,7 +126,7 @@ public class PlayerTests : Scene
 	public void P6_DiveFallsWithItsHitBoxBouncesOffAnEnemyAndEndsOnLanding()
 	{
 		GameObject enemy = null;
-		Rig(() => enemy = Enemy(new Vector2(4, 0.5f)), 0, 4);
+		Rig(() => enemy = Enemy(new Vector2(5, 0.5f)), 0, 4);
 		BoxCollider2D hitBox = GameObject.Find("diveHitBox").GetComponent<BoxCollider2D>();
 		Tap("Dive");
 		Assert.True(hitBox.enabled && body.gravityScale == player.diveG && body.velocity.x == 0);
