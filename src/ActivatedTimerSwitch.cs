@@ -25,11 +25,13 @@ public class ActivatedTimerSwitch : MonoBehaviour
     }
 
     /// <summary>
-    /// Resets to the start state: set 1 solid and visible, set 2 off with its off tiles shown.
+    /// Resets to the start state, ready for a hit: set 1 solid and visible, set 2 off with its off
+    /// tiles shown.
     /// </summary>
     void OnEnable()
     {
         timerOn = false;
+        waiting = false;
         time1Tiles.GetComponent<TilemapCollider2D>().enabled = true;
         time1Tiles.GetComponent<TilemapRenderer>().enabled = true;
         time1OffTiles.GetComponent<TilemapRenderer>().enabled = false;
@@ -82,8 +84,8 @@ public class ActivatedTimerSwitch : MonoBehaviour
         yield return new WaitForSeconds(flipTime);
         Flip();
         sounds.playSound("on");
-        // Cleared only after the second Flip, so the switch can be hit again only after the tiles
-        // are restored.
+        // Cleared only after the second Flip (or by OnEnable), so the switch can be hit again only
+        // after the tiles are restored.
         waiting = false;
         yield break;
     }

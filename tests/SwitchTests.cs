@@ -79,6 +79,7 @@ public class SwitchTests : Scene
 			sw = go.AddComponent<ActivatedTimerSwitch>();
 			(sw.time1Tiles, sw.time2Tiles, sw.time1OffTiles, sw.time2OffTiles) = (Tiles("time1"), Tiles("time2"), Tiles("time1Off"), Tiles("time2Off"));
 			sw.flipTime = 2;
+			player.shurikenLimit = 4;
 		});
 		Tap("Fire1");
 		Host.Run(0.3f);
@@ -93,6 +94,13 @@ public class SwitchTests : Scene
 		Tap("Fire1");
 		Host.Run(0.3f);
 		Assert.Equal(2, Count("sound: off"));
+		sw.gameObject.SetActive(false);
+		sw.gameObject.SetActive(true);
+		Assert.True(Solid(sw.time1Tiles) && !Solid(sw.time2Tiles));
+		Tap("Fire1");
+		Host.Run(0.3f);
+		Assert.Equal(3, Count("sound: off"));
+		Assert.True(Solid(sw.time2Tiles));
 	}
 
 	[Fact]
