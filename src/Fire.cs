@@ -64,8 +64,8 @@ public class Fire : MonoBehaviour
 
             // The side rays are cast again and shortened to the centre ray's hit distance, so they
             // cannot reach past what stopped the centre ray.
-            hit2 = Physics2D.Raycast(origin2, Vector2.up, hit.distance);
-            hit3 = Physics2D.Raycast(origin3, Vector2.up, hit.distance);
+            hit2 = Physics2D.Raycast(origin2, transform.up, hit.distance);
+            hit3 = Physics2D.Raycast(origin3, transform.up, hit.distance);
             
             // Check if the ray has hit a collider and if its parent object is the player
             PlayerHealth ph = hit.collider.GetComponent<PlayerHealth>();

@@ -118,6 +118,23 @@ public class HazardTests : Scene
 		Assert.Equal(before, Health);
 	}
 
+	[Fact]
+	public void H5_SidewaysFireSideRaysRunAlongTheFlame()
+	{
+		Rig(() =>
+		{
+			Level.Ground("Wall", new Vector2(1, 2), 1.1f, 4);
+			GameObject go = Level.Make("Fire", new Vector2(0, 2.3f));
+			go.transform.rotation = Quaternion.Euler(0, 0, -90);
+			Fire fire = go.AddComponent<Fire>();
+			fire.damage = 1;
+			fire.mask = Level.Make("Mask", Vector2.zero, go.transform).AddComponent<SpriteMask>();
+		});
+		int before = Health;
+		Host.Run(0.2f);
+		Assert.Equal(before - 10, Health);
+	}
+
 	FireSpawn Spawner(bool infinite)
 	{
 		FireSpawn spawner = null;
