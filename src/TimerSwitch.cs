@@ -27,8 +27,9 @@ public class TimerSwitch : MonoBehaviour
     private void OnEnable()
     {
         // Cleared on enable so the next FixedUpdate starts a fresh timer after the object comes
-        // back.
+        // back, with beat1 live again.
         timerOn = false;
+        flip = false;
 
         //active platforms at the start of their time are enabled
         beat1Tiles.GetComponent<TilemapCollider2D>().enabled = true;
