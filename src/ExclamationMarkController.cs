@@ -63,17 +63,16 @@ public class ExclamationMarkController : MonoBehaviour
             for(int i = 0; i < switches.Count; i++)
             {
                 switches[i].GetComponent<SpriteRenderer>().sprite = offSprite;
-                // Plays once per switch in the list, so three switches play the sound three times.
-                sounds.playSound("off"); //Audio
             }
+            sounds.playSound("off"); //Audio
         }
         else
         {
             for (int i = 0; i < switches.Count; i++)
             {
                 switches[i].GetComponent<SpriteRenderer>().sprite = onSprite;
-                sounds.playSound("on"); //Audio
             }
+            sounds.playSound("on"); //Audio
         }
         
         //flip the states of being active of all the platforms

@@ -59,13 +59,13 @@ public class SwitchTests : Scene
 		Host.Run(0.3f);
 		Assert.True(!Solid(sets[0]) && Solid(sets[1]) && Shown(sets[2]) && !Shown(sets[3]));
 		Assert.Equal("off off", ahead.GetComponent<SpriteRenderer>().sprite.name + " " + above.GetComponent<SpriteRenderer>().sprite.name);
-		Assert.Equal(2, Count("sound: off"));
+		Assert.Equal(1, Count("sound: off"));
 		Host.Axis("Vertical", 1);
 		Tap("Fire1");
 		Host.Run(0.3f);
 		Assert.True(Solid(sets[0]) && !Solid(sets[1]));
 		Assert.Equal("on on", ahead.GetComponent<SpriteRenderer>().sprite.name + " " + above.GetComponent<SpriteRenderer>().sprite.name);
-		Assert.Equal(2, Count("sound: on"));
+		Assert.Equal(1, Count("sound: on"));
 	}
 
 	[Fact]
