@@ -382,7 +382,7 @@ public class CharacterController2D : MonoBehaviour
 				// A new shadow particle clone is spawned every physics step of the dash and
 				// destroys itself when it stops.
 				var dashes = Instantiate(dashShadow, new Vector2(gameObject.transform.position.x, gameObject.transform.position.y), Quaternion.identity);
-				var dashDetached = dashes.GetComponent<ParticleSystem>().main;
+				var dashDetached = dashes.main;
 				dashDetached.stopAction = ParticleSystemStopAction.Destroy;
 				m_Rigidbody2D.constraints = RigidbodyConstraints2D.FreezePositionY | RigidbodyConstraints2D.FreezeRotation;
 			}

@@ -95,14 +95,14 @@ public class ExclamationMarkController : MonoBehaviour
                 // across all of them.
                 for (int i = 0; i < switches.Count; i++)
                 {
-                    switches[i].GetComponent<ExclamationMarkController>().isCollided = true;
+                    switches[i].isCollided = true;
                 }
             }
             else
             {
                 for (int i = 0; i < switches.Count; i++)
                 {
-                    switches[i].GetComponent<ExclamationMarkController>().isCollided = false;
+                    switches[i].isCollided = false;
                 }
             }
             

@@ -22,7 +22,7 @@ public class objectSpawner : MonoBehaviour
         GameObject firstObject = Instantiate(objectCreated, spawner.position, spawner.rotation);
         // The spawned prefab needs a child named "HitZone" with DroppingHazardController, which is
         // handed this spawner.
-        firstObject.transform.Find("HitZone").GetComponent<DroppingHazardController>().receiveObject(this.GetComponent<objectSpawner>());
+        firstObject.transform.Find("HitZone").GetComponent<DroppingHazardController>().receiveObject(this);
     }
 
     /// <summary>
@@ -39,6 +39,6 @@ public class objectSpawner : MonoBehaviour
         yield return new WaitForSeconds(cooldown); // Wait before spawning the next object
 
         GameObject newObject = Instantiate(objectCreated, spawner.position, spawner.rotation);
-        newObject.transform.Find("HitZone").GetComponent<DroppingHazardController>().receiveObject(this.GetComponent<objectSpawner>());
+        newObject.transform.Find("HitZone").GetComponent<DroppingHazardController>().receiveObject(this);
     }
 }
