@@ -30,14 +30,14 @@ public class Fire : MonoBehaviour
 
         // The three origins are fixed in Start, so moving or rotating the fire afterwards leaves
         // the rays at the old spot.
-        origin = new Vector3(transform.position.x, transform.position.y, transform.position.z);
+        origin = transform.position;
         origin -= transform.up * 0.99f; //Adjust if the origin does not align with what should receive damage
 
-        origin2 = new Vector3(transform.position.x, transform.position.y, transform.position.z); //bottom right
+        origin2 = transform.position; //bottom right
         origin2 -= transform.up * 0.99f;
         origin2 += transform.right * 0.5f;
 
-        origin3 = new Vector3(transform.position.x, transform.position.y, transform.position.z); //bottom left
+        origin3 = transform.position; //bottom left
         origin3 -= transform.up * 0.99f;
         origin3 -= transform.right * 0.5f;
     }
@@ -58,7 +58,7 @@ public class Fire : MonoBehaviour
         {
             mask.enabled = true;
 
-            maskOrigin = new Vector2(hit.point.x, hit.point.y);
+            maskOrigin = hit.point;
             maskOrigin += transform.up * 1f;
             mask.transform.position = maskOrigin;
 

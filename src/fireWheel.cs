@@ -17,7 +17,7 @@ public class fireWheel : MonoBehaviour
     {
         // The ray origin is fixed in Start while the wheel keeps rotating, so the ray starts from
         // the starting spot and only its direction turns.
-        origin = new Vector3(transform.position.x, transform.position.y, transform.position.z);
+        origin = transform.position;
         origin -= transform.up * 1.5f;
 
         if (goThrough)
@@ -49,7 +49,7 @@ public class fireWheel : MonoBehaviour
         {
             mask.enabled = true;
 
-            maskOrigin = new Vector2(hit.point.x, hit.point.y);
+            maskOrigin = hit.point;
             maskOrigin += transform.up * 2f;
             mask.transform.position = maskOrigin;
 
