@@ -55,8 +55,8 @@ public class goombaMove : MonoBehaviour {
             transform.Translate (Vector2.right * speed * Time.deltaTime);
 
             RaycastHit2D groundInfo = Physics2D.Raycast (groundDetection.position, Vector2.down, groundDistance,WhatIsTurn);
-            RaycastHit2D wallRightInfo = Physics2D.Raycast (wallDetectionLeft.position, Vector2.left, leftDistance, WhatIsTurn);
-            RaycastHit2D wallLeftInfo = Physics2D.Raycast (wallDetectionRight.position, Vector2.right, rightDistance, WhatIsTurn);
+            RaycastHit2D wallLeftInfo = Physics2D.Raycast (wallDetectionLeft.position, Vector2.left, leftDistance, WhatIsTurn);
+            RaycastHit2D wallRightInfo = Physics2D.Raycast (wallDetectionRight.position, Vector2.right, rightDistance, WhatIsTurn);
 
             // Without fall-off the enemy turns around when no ground is found below its ground
             // probe.
@@ -74,9 +74,8 @@ public class goombaMove : MonoBehaviour {
                 }
             }
 
-            // The two wall probes are checked on alternate frames via directionCheck; the variable
-            // names swap left and right relative to the probes they read.
-            if (directionCheck == false && !wallRightInfo.collider)
+            // The two wall probes are checked on alternate frames via directionCheck.
+            if (directionCheck == false && !wallLeftInfo.collider)
             {
                 if (movingRight == true)
                 {
@@ -93,7 +92,7 @@ public class goombaMove : MonoBehaviour {
             }
             if (directionCheck == true)
             {
-                if (!wallLeftInfo.collider)
+                if (!wallRightInfo.collider)
                 {
                     if (movingRight == true)
                     {
