@@ -530,9 +530,9 @@ public class CharacterController2D : MonoBehaviour
 		// Rotating 180 about Y mirrors the sprite and its child fire points and hitboxes together.
 		transform.Rotate(0f,180f,0f);
 		CreateDust();
-		var dash = dashShadow.shape;
+		var shape = dashShadow.shape;
 		// Toggled so dash shadows face the new direction.
-		dash.alignToDirection = !dash.alignToDirection;
+		shape.alignToDirection = !shape.alignToDirection;
 	}
 
 	private void OnTriggerEnter2D(Collider2D hitInfo) {
