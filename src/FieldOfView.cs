@@ -66,9 +66,9 @@ public class FieldOfView : MonoBehaviour
         }
     }
 
-    private Vector3 GetVectorFromAngle(float x)
+    private Vector3 GetVectorFromAngle(float angle)
     {
-        float angleRad = x * (Mathf.PI / 180f);
+        float angleRad = angle * (Mathf.PI / 180f);
         return new Vector3(Mathf.Cos(angleRad), Mathf.Sin(angleRad));
     }
 

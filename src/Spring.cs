@@ -9,18 +9,18 @@ public class Spring : MonoBehaviour
     public BoxCollider2D springHitBox;
     public viewDirection view;
     public bool check = false;
-    private Vector2 constant;
-    private Vector2 x;
+    private Vector2 direction;
+    private Vector2 position;
 
     private void Start()
     {
-        constant = GetDirection(view);
-        x = transform.position;
+        direction = GetDirection(view);
+        position = transform.position;
     }
 
     private void Update()
     {
-        x = transform.position;
+        position = transform.position;
     }
 
     private void OnTriggerEnter2D(Collider2D hitInfo)
