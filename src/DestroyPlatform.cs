@@ -22,11 +22,11 @@ public class DestroyPlatform : MonoBehaviour
         if (collision.gameObject.CompareTag("Player"))
         {
             // Every entry starts another timer, so repeated touches queue more respawns.
-            StartCoroutine(DestroyPlatform_());
+            StartCoroutine(Despawn());
         }
     }
 
-    private IEnumerator DestroyPlatform_()
+    private IEnumerator Despawn()
     {
         yield return new WaitForSeconds(despawnTime);
         // Respawn is requested before deactivating, since coroutines on this inactive object would
