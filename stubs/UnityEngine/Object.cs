@@ -27,7 +27,7 @@ namespace UnityEngine
 		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object =>
 			Engine.Instantiate(original, position, rotation);
 		public static void Destroy(Object obj) => Engine.Destroy(obj);
-		public static void DontDestroyOnLoad(Object target) => Engine.Root(((target as Component)?.gameObject ?? (GameObject)target)).kept = true;
+		public static void DontDestroyOnLoad(Object target) => Engine.Root((target as Component)?.gameObject ?? (GameObject)target).kept = true;
 		public static T FindObjectOfType<T>() where T : Object =>
 			Engine.objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components).OfType<T>().FirstOrDefault();
 	}
